@@ -8,7 +8,7 @@ namespace DolDoc.Editor
 {
     public class Document
     {
-        internal string Text;
+        internal string[] Lines;
         internal Core.ViewerState Viewer;
 
         public void Refresh() => Viewer?.Draw();
@@ -16,7 +16,7 @@ namespace DolDoc.Editor
 
     public static class DocumentLoader
     {
-        public static Document Load(Stream stream) => new Document { Text = new StreamReader(stream).ReadToEnd() };
+        public static Document Load(Stream stream) => new Document { Lines = new StreamReader(stream).ReadToEnd().Split('\n') };
     }
 }
 
@@ -62,7 +62,7 @@ namespace DolDoc.Editor.Core
 
         internal void Draw()
         {
-            var lines = _document.Text.Split('\n');
+            var lines = _document.Lines;
             for (int i = 0; i < _frame.Length; i++)
             {
                 int row = i / _width / 8, column = i % _width / 8;
