@@ -69,7 +69,7 @@ namespace DolDoc.Editor.Core
                 bool block = row < lines.Length && column < lines[row].Length && !char.IsWhiteSpace(lines[row][column]);
                 _frame[i] = (byte)(_cursorOn && row == 0 && column == 0 ? EgaColor.Red : block ? EgaColor.Black : Pages.Color);
             }
-            _frameBuffer.Render(_frame);
+            _frameBuffer.Render((byte[])_frame.Clone());
         }
     }
 }

@@ -47,6 +47,7 @@ namespace DolDoc.BlazorHost.Tests
             Assert.Equal((byte)EgaColor.Black, frame[8 * 640 + 8]);
             Assert.Equal((byte)EgaColor.White, frame[8 * 640]);
             Assert.Equal((byte)EgaColor.White, frame[8]);
+            Assert.Equal((byte)EgaColor.Black, frame[0]);
         }
     }
 }
