@@ -40,7 +40,7 @@ namespace DolDoc.Editor.Core
         private readonly Rendering.IFrameBuffer _frameBuffer;
         private readonly Document _document;
         private readonly int _width;
-        private readonly byte[] _frame;
+        private readonly int _height;
         private bool _cursorOn;
 
         public ViewerState(Rendering.IFrameBuffer frameBuffer, Document document, int width, int height)
@@ -48,7 +48,7 @@ namespace DolDoc.Editor.Core
             _frameBuffer = frameBuffer;
             _document = document;
             _width = width;
-            _frame = new byte[width * height];
+            _height = height;
             document.Viewer = this;
         }
 
@@ -63,13 +63,14 @@ namespace DolDoc.Editor.Core
         internal void Draw()
         {
             var lines = _document.Lines;
-            for (int i = 0; i < _frame.Length; i++)
+            var frame = new byte[_width * _height];
+            for (int i = 0; i < frame.Length; i++)
             {
                 int row = i / _width / 8, column = i % _width / 8;
                 bool block = row < lines.Length && column < lines[row].Length && !char.IsWhiteSpace(lines[row][column]);
-                _frame[i] = (byte)(_cursorOn && row == 0 && column == 0 ? EgaColor.Red : block ? EgaColor.Black : Pages.Color);
+                frame[i] = (byte)(_cursorOn && row == 0 && column == 0 ? EgaColor.Red : block ? EgaColor.Black : Pages.Color);
             }
-            _frameBuffer.Render((byte[])_frame.Clone());
+            _frameBuffer.Render(frame);
         }
     }
 }
