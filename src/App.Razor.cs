@@ -29,7 +29,7 @@ namespace DolDoc.BlazorHost
             var queryStrings = QueryHelpers.ParseQuery(uri.Query);
             // Falls back to DolDocOverview.DD when the query string has no file parameter.
             var file = queryStrings.ContainsKey("file") ? queryStrings["file"].ToString() : "DolDocOverview.DD";
-            Stream documentResponse = await Http.GetStreamAsync($"/documents/{file}");
+            using Stream documentResponse = await Http.GetStreamAsync($"/documents/{file}");
             var resourceStream = documentResponse;
             IFrameBuffer frameBuffer = new Canvas2DFrameBuffer(JSRuntime);
             var document = DocumentLoader.Load(resourceStream);
