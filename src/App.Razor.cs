@@ -30,12 +30,11 @@ namespace DolDoc.BlazorHost
             // Falls back to DolDocOverview.DD when the query string has no file parameter.
             var file = queryStrings.ContainsKey("file") ? queryStrings["file"].ToString() : "DolDocOverview.DD";
             using Stream documentResponse = await Http.GetStreamAsync($"/documents/{file}");
-            var resourceStream = documentResponse;
             IFrameBuffer frameBuffer = new Canvas2DFrameBuffer(JSRuntime);
-            var document = DocumentLoader.Load(resourceStream);
+            var document = DocumentLoader.Load(documentResponse);
             var viewerState = new ViewerState(frameBuffer, document, 640, 480);
             // Pages are cleared to white before Refresh draws the document.
-            viewerState.Pages.Clear(Editor.Core.EgaColor.White);
+            viewerState.Pages.Clear(EgaColor.White);
             document.Refresh();
             // 200 ms interval gives five ticks per second.
             var timer = new System.Timers.Timer(200);
