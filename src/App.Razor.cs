@@ -18,10 +18,10 @@ namespace DolDoc.BlazorHost
         [Inject] NavigationManager NavManager { get; set; }
         [Inject] HttpClient Http { get; set; }
         [Inject] IJSRuntime JSRuntime { get; set; }
-        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(Microsoft.AspNetCore.Components.Rendering.RenderTreeBuilder builder)
         {
             // This canvas size must stay equal to the 640 by 480 passed to ViewerState.
-            __builder.AddMarkupContent(0, "<div class=\"container\">\r\n    <canvas width=\"640\" height=\"480\" id=\"the-canvas\"></canvas>\r\n</div>");
+            builder.AddMarkupContent(0, "<div class=\"container\">\r\n    <canvas width=\"640\" height=\"480\" id=\"the-canvas\"></canvas>\r\n</div>");
         }
         protected override async Task OnAfterRenderAsync(bool firstRender)
         {
